@@ -1,0 +1,12 @@
+namespace Kp_Shop.ViewModels
+{
+    /// <summary>
+    /// Placeholder view model that adds nothing beyond principalViewModel's change notification.
+    /// </summary>
+    class achatProductsViewModel:principalViewModel
+    {
+        public achatProductsViewModel()
+        {
+        }
+    }
+}

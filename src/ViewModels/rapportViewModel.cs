@@ -1,0 +1,13 @@
+namespace Kp_Shop.ViewModels
+{
+   /// <summary>
+   /// Placeholder view model that adds nothing beyond principalViewModel's change notification.
+   /// </summary>
+   class rapportViewModel:principalViewModel
+    {
+        public rapportViewModel()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Kp_Shop.ViewModels
+{
+   /// <summary>
+   /// Placeholder view model that adds nothing beyond principalViewModel's change notification.
+   /// </summary>
+   class venteProductsViewModel:principalViewModel
+    {
+        public venteProductsViewModel()
+        {
+
+        }
+
+        
+    }
+}
