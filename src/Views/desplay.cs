@@ -1,4 +1,3 @@
-using Kp_ShopLibrary.tEmployers;
 
 namespace Kp_Shop.Views
 {

@@ -1,12 +1,9 @@
 using Kp_ShopLibrary.tComptes;
-using Kp_ShopLibrary.tManiereDePayer;
-using Kp_ShopLibrary.tJournalOperationDiverse;
 using Kp_ShopLibrary.tStocks;
 using Kp_ShopLibrary.tUtilisateurs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Kp_Shop.Views.PrintInvoicesFolder;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;

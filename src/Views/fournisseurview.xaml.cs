@@ -1,5 +1,4 @@
 using Kp_ShopLibrary.tComptes;
-using Kp_ShopLibrary.tFournisseurs;
 using Kp_ShopLibrary.tUtilisateurs;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,3 @@
-using Kp_ShopLibrary.tManiereDePayer;
-using Kp_ShopLibrary.tPay;
 using System.Windows.Controls;
 
 namespace Kp_Shop.Views

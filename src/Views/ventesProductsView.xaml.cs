@@ -7,11 +7,9 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 using Kp_ShopLibrary.Comptabilite;
-using Kp_ShopLibrary.tLigneAchats;
 using Kp_ShopLibrary.tOperations;
 using Kp_ShopLibrary.tMvtStocks;
 using Kp_ShopLibrary.tStocks;
-using Kp_ShopLibrary.tFacturations;
 using Kp_ShopLibrary;
 
 namespace Kp_Shop.Views
