@@ -29,7 +29,7 @@ namespace Kp_Shop.Views.ModificationFolder
             this.datagrid = data;
             this.txtBoxArticleModification.Text = stockmodel.DesegnationArticle;
             this.txtBoxPrixAchatModification.Text = stockmodel.PrixAchat.ToString();
-            this.cmbxCategorieArticleModification.SelectionBoxItem.Equals(stockmodel.CategorieArticle);
+            this.cmbxCategorieArticleModification.SelectedIndex = stockmodel.CategorieArticle - 1;
             this.txtBoxPrixVenteModification.Text = stockmodel.PrixVente.ToString();
             stock.CodeArticle = stockmodel.CodeArticle;
         }

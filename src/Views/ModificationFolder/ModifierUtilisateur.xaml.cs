@@ -31,6 +31,7 @@ namespace Kp_Shop.Views.ModificationFolder
         {
             InitializeComponent();
             this.dagrid = data;
+            this.user.IdUtilisateur = ut.IdUtilisateur;
 
             this.niveauUtilisateur = ut.NiveauUtilisateur;
             this.compteUtilisateur = ut.Compte;
