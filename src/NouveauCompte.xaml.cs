@@ -69,8 +69,8 @@ namespace Kp_Shop
                 cmbCompte.Items.Clear();
                 _list.Clear();
                 List<CompteModel> list = dataCompte.listCompte(GroupeCompte);
+                _list.AddRange(list);
                 cmbCompte.ItemsSource = list;
-                _list = list;
                 cmbCompte.SelectedIndex = list.Count - 1;
             }
             else

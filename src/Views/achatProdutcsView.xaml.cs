@@ -275,10 +275,10 @@ namespace Kp_Shop.Views
                     double total = 0.0d;
                     foreach (var item in affichePay)
                     {
-                        // The change due is computed from sousTotal, the sale-price subtotal,
+                        // The change due is computed from sousTotalAchat, the purchase subtotal,
                         // minus the amount paid. With a total of 30 and 20 paid, it shows $ 10 and
                         // 20000 Fc.
-                        total = total + Convert.ToDouble(item.sousTotal);
+                        total = total + Convert.ToDouble(item.sousTotalAchat);
                         txtResteDollars.Text = "$ " + Convert.ToString(total - Convert.ToDouble(txt.Text));
                         txtResteFrancs.Text = Convert.ToString(total * 2000 - (Convert.ToDouble(txt.Text) * 2000)) + " Fc ";
                     }
@@ -503,6 +503,9 @@ namespace Kp_Shop.Views
         private void btnAjouterCompteClick(object sender, RoutedEventArgs e)
         {
             new NouveauCompte(451, MainWindow.NomUtilisateur, comboCompte, comboFournisseur).ShowDialog();
+            // NouveauCompte gives both combos a new list holding the new supplier, selected.
+            listCompteFournisseur = (List<CompteModel>)comboCompte.ItemsSource;
+            setSelectedCompteFournisseur(comboCompte.SelectedIndex);
         }
 
         private void comboSelectedCompteChanged(object sender, SelectionChangedEventArgs e){
@@ -540,7 +543,6 @@ namespace Kp_Shop.Views
            
             if (txt.Text != "")
             {
-                itemsPayAchat.Items.Clear();
                 var btnBarCode = db.SearChCodeBar(txt.Text);
                 PayModel model = new PayModel();
                 // The lookup uses the trimmed text. A result whose BarCode is null means no match,
@@ -557,6 +559,7 @@ namespace Kp_Shop.Views
                     model.sousTotal = btnBarCode.PrixVente;
                     model.sousTotalAchat = btnBarCode.PrixAchat;
                     this.affichePay.Add(model);
+                    itemsPayAchat.Items.Clear();
                     foreach (var item in affichePay){
                         itemsPayAchat.Items.Add(item);
                         TotalValue(affichePay);

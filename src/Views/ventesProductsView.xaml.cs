@@ -274,7 +274,6 @@ namespace Kp_Shop.Views
             TextBox textbox = sender as TextBox;
             if (textbox.Text != "")
             {
-                itemsPayVente.Items.Clear();
                 StockModel stockModel = db.SearChCodeBar(textbox.Text);
                 PayModel modelArticlePay = new PayModel();
                 // The lookup here trims the text, but the one stored in stockModel does not.
@@ -284,7 +283,7 @@ namespace Kp_Shop.Views
                     modelArticlePay.codeArticle = stockModel.CodeArticle;
                     modelArticlePay.designation = stockModel.DesegnationArticle;
                     modelArticlePay.isItemSelected = false;
-                    modelArticlePay.numero = 1;
+                    modelArticlePay.numero = affichePay.Count + 1;
                     modelArticlePay.PrixAchat = stockModel.PrixAchat;
                     modelArticlePay.PrixVente = stockModel.PrixVente;
                     modelArticlePay.Qte = 1;
@@ -292,6 +291,7 @@ namespace Kp_Shop.Views
                     modelArticlePay.sousTotalAchat = stockModel.PrixAchat;
 
                     affichePay.Add(modelArticlePay);
+                    itemsPayVente.Items.Clear();
                     foreach (PayModel item in affichePay)
                     {
                         itemsPayVente.Items.Add(item);
@@ -718,9 +718,7 @@ namespace Kp_Shop.Views
             Button button = sender as Button;
             if (affichePay.Count == 0)
             {
-                // The Payer button's Content is "Payer", so this text does not match it and the
-                // print message is shown.
-                if (button.Content.ToString() == "Pay")
+                if (button.Content.ToString() == "Payer")
                 {
                     System.Windows.MessageBox.Show("Rien à Payer! ");
                     return;
