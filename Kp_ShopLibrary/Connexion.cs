@@ -1,6 +1,8 @@
 using Dapper;
 using Microsoft.Data.Sqlite;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace Kp_ShopLibrary
 {
@@ -29,6 +31,44 @@ namespace Kp_ShopLibrary
                 baseCreee = ChaineDeConnexion;
             }
             return connexion;
+        }
+
+        public static List<T> Lister<T>(string sql, object parametres = null)
+        {
+            using (SqliteConnection connexion = Ouvrir())
+            {
+                return connexion.Query<T>(sql, parametres).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The first row, or an empty model when there is none.
+        /// </summary>
+        public static T Lire<T>(string sql, object parametres) where T : new()
+        {
+            using (SqliteConnection connexion = Ouvrir())
+            {
+                return connexion.QueryFirstOrDefault<T>(sql, parametres) ?? new T();
+            }
+        }
+
+        public static T Valeur<T>(string sql, object parametres = null)
+        {
+            using (SqliteConnection connexion = Ouvrir())
+            {
+                return connexion.ExecuteScalar<T>(sql, parametres);
+            }
+        }
+
+        /// <summary>
+        /// Runs the statement (once per item when parametres is a list) and returns the rows changed.
+        /// </summary>
+        public static int Executer(string sql, object parametres)
+        {
+            using (SqliteConnection connexion = Ouvrir())
+            {
+                return connexion.Execute(sql, parametres);
+            }
         }
     }
 }

@@ -1,7 +1,4 @@
-using Dapper;
-using Microsoft.Data.Sqlite;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Kp_ShopLibrary.Balance
 {
@@ -12,10 +9,7 @@ namespace Kp_ShopLibrary.Balance
         /// </summary>
         public List<BalanceModel> ListeBalanceDeGroupeDeCompte()
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<BalanceModel>("SELECT DISTINCT GroupeCompte FROM tComptes ORDER BY GroupeCompte").ToList();
-            }
+            return Connexion.Lister<BalanceModel>("SELECT DISTINCT GroupeCompte FROM tComptes ORDER BY GroupeCompte");
         }
     }
 }

@@ -13,25 +13,21 @@ namespace Kp_ShopLibrary.Comptabilite
         /// </summary>
         public void NouveauMvtCompte(OperationComptableModel operation)
         {
-            MvtCompteModel debit = new MvtCompteModel();
-            debit.NumOperation = operation.NumOperation;
-            debit.NumCompte = Convert.ToInt32(operation.NumCompteDebitEntree);
-            debit.LibeleDeCompte = operation.DesignationCompteDebitEntree;
-            debit.Details = operation.Libelle;
-            debit.Qte = Convert.ToInt32(operation.Qte);
-            debit.Entree = operation.Montant;
-            debit.Sortie = 0;
-            mvt.AjouterMvtCompte(debit);
+            Mouvement(operation, operation.NumCompteDebitEntree, operation.DesignationCompteDebitEntree, operation.Montant, 0);
+            Mouvement(operation, operation.NumCompteCreditSortie, operation.DesignationCompteCreditSortie, 0, operation.Montant);
+        }
 
-            MvtCompteModel credit = new MvtCompteModel();
-            credit.NumOperation = operation.NumOperation;
-            credit.NumCompte = Convert.ToInt32(operation.NumCompteCreditSortie);
-            credit.LibeleDeCompte = operation.DesignationCompteCreditSortie;
-            credit.Details = operation.Libelle;
-            credit.Qte = Convert.ToInt32(operation.Qte);
-            credit.Entree = 0;
-            credit.Sortie = operation.Montant;
-            mvt.AjouterMvtCompte(credit);
+        private void Mouvement(OperationComptableModel operation, string numCompte, string libeleDeCompte, double entree, double sortie)
+        {
+            MvtCompteModel mvtCompte = new MvtCompteModel();
+            mvtCompte.NumOperation = operation.NumOperation;
+            mvtCompte.NumCompte = Convert.ToInt32(numCompte);
+            mvtCompte.LibeleDeCompte = libeleDeCompte;
+            mvtCompte.Details = operation.Libelle;
+            mvtCompte.Qte = Convert.ToInt32(operation.Qte);
+            mvtCompte.Entree = entree;
+            mvtCompte.Sortie = sortie;
+            mvt.AjouterMvtCompte(mvtCompte);
         }
     }
 }

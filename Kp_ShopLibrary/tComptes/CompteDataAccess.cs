@@ -1,7 +1,4 @@
-using Dapper;
-using Microsoft.Data.Sqlite;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Kp_ShopLibrary.tComptes
 {
@@ -13,12 +10,9 @@ namespace Kp_ShopLibrary.tComptes
     {
         public List<CompteModel> listCompte(int groupeCompte)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<CompteModel>(
-                    "SELECT * FROM tComptes WHERE GroupeCompte = @groupeCompte ORDER BY NumCompte",
-                    new { groupeCompte }).ToList();
-            }
+            return Connexion.Lister<CompteModel>(
+                "SELECT * FROM tComptes WHERE GroupeCompte = @groupeCompte ORDER BY NumCompte",
+                new { groupeCompte });
         }
 
         /// <summary>
@@ -27,23 +21,17 @@ namespace Kp_ShopLibrary.tComptes
         /// </summary>
         public int DernierCompte(int groupeCompte)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.ExecuteScalar<int>(
-                    "SELECT COALESCE(MAX(NumCompte) + 1, @groupeCompte * 1000 + 1) FROM tComptes WHERE GroupeCompte = @groupeCompte",
-                    new { groupeCompte });
-            }
+            return Connexion.Valeur<int>(
+                "SELECT COALESCE(MAX(NumCompte) + 1, @groupeCompte * 1000 + 1) FROM tComptes WHERE GroupeCompte = @groupeCompte",
+                new { groupeCompte });
         }
 
         public void AjouterCompte(CompteModel compte)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                connexion.Execute(
-                    "INSERT INTO tComptes (NumCompte, GroupeCompte, DesignationCompte, CreerPar, Activer) " +
-                    "VALUES (@NumCompte, @GroupeCompte, @DesignationCompte, @CreerPar, @Activer)",
-                    compte);
-            }
+            Connexion.Executer(
+                "INSERT INTO tComptes (NumCompte, GroupeCompte, DesignationCompte, CreerPar, Activer) " +
+                "VALUES (@NumCompte, @GroupeCompte, @DesignationCompte, @CreerPar, @Activer)",
+                compte);
         }
 
         /// <summary>
@@ -51,11 +39,8 @@ namespace Kp_ShopLibrary.tComptes
         /// </summary>
         public CompteModel VerifierCompte(CompteModel compte)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.QueryFirstOrDefault<CompteModel>(
-                    "SELECT * FROM tComptes WHERE NumCompte = @NumCompte", compte) ?? new CompteModel();
-            }
+            return Connexion.Lire<CompteModel>(
+                "SELECT * FROM tComptes WHERE NumCompte = @NumCompte", compte);
         }
 
         /// <summary>
@@ -63,22 +48,16 @@ namespace Kp_ShopLibrary.tComptes
         /// </summary>
         public void ModifierCompte(CompteModel compte)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                connexion.Execute("UPDATE tComptes SET DesignationCompte = @DesignationCompte WHERE NumCompte = @NumCompte", compte);
-            }
+            Connexion.Executer("UPDATE tComptes SET DesignationCompte = @DesignationCompte WHERE NumCompte = @NumCompte", compte);
         }
 
         public List<CompteModel> ListeSoldeSelonGroupeCompte(int groupeCompte, string date1, string date2)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<CompteModel>(
-                    "SELECT c.*, TOTAL(m.Sortie) - TOTAL(m.Entree) AS Solde FROM tComptes c " +
-                    "LEFT JOIN tMvtComptes m ON m.NumCompte = c.NumCompte AND m.DateOp BETWEEN @date1 AND @date2 " +
-                    "WHERE c.GroupeCompte = @groupeCompte GROUP BY c.NumCompte ORDER BY c.NumCompte",
-                    new { groupeCompte, date1, date2 }).ToList();
-            }
+            return Connexion.Lister<CompteModel>(
+                "SELECT c.*, TOTAL(m.Sortie) - TOTAL(m.Entree) AS Solde FROM tComptes c " +
+                "LEFT JOIN tMvtComptes m ON m.NumCompte = c.NumCompte AND m.DateOp BETWEEN @date1 AND @date2 " +
+                "WHERE c.GroupeCompte = @groupeCompte GROUP BY c.NumCompte ORDER BY c.NumCompte",
+                new { groupeCompte, date1, date2 });
         }
 
         /// <summary>
@@ -87,16 +66,13 @@ namespace Kp_ShopLibrary.tComptes
         /// </summary>
         public List<CompteModel> ReleverDeCompte(int numCompte, string date1, string date2)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<CompteModel>(
-                    "SELECT c.NumCompte, c.GroupeCompte, c.DesignationCompte, m.DateOp, m.NumOperation AS reference, m.Qte, " +
-                    "m.Entree AS Debit, m.Sortie AS Credit, " +
-                    "(SELECT TOTAL(Sortie) - TOTAL(Entree) FROM tMvtComptes WHERE NumCompte = @numCompte AND DateOp < @date1) AS Solde " +
-                    "FROM tMvtComptes m JOIN tComptes c ON c.NumCompte = m.NumCompte " +
-                    "WHERE m.NumCompte = @numCompte AND m.DateOp BETWEEN @date1 AND @date2 ORDER BY m.DateOp, m.IdMvtCompte",
-                    new { numCompte, date1, date2 }).ToList();
-            }
+            return Connexion.Lister<CompteModel>(
+                "SELECT c.NumCompte, c.GroupeCompte, c.DesignationCompte, m.DateOp, m.NumOperation AS reference, m.Qte, " +
+                "m.Entree AS Debit, m.Sortie AS Credit, " +
+                "(SELECT TOTAL(Sortie) - TOTAL(Entree) FROM tMvtComptes WHERE NumCompte = @numCompte AND DateOp < @date1) AS Solde " +
+                "FROM tMvtComptes m JOIN tComptes c ON c.NumCompte = m.NumCompte " +
+                "WHERE m.NumCompte = @numCompte AND m.DateOp BETWEEN @date1 AND @date2 ORDER BY m.DateOp, m.IdMvtCompte",
+                new { numCompte, date1, date2 });
         }
 
         /// <summary>
@@ -105,18 +81,15 @@ namespace Kp_ShopLibrary.tComptes
         /// </summary>
         public List<CompteModel> LivreDeCaisse(int numCompte, string date1, string date2)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<CompteModel>(
-                    "SELECT m.NumCompte, c.GroupeCompte, c.DesignationCompte, o.DateOp, m.NumOperation AS reference, m.Qte, " +
-                    "m.Entree AS Debit, m.Sortie AS Credit FROM tMvtComptes m " +
-                    "JOIN tOperations o ON o.NumOperation = m.NumOperation " +
-                    "LEFT JOIN tComptes c ON c.NumCompte = m.NumCompte " +
-                    "WHERE o.DateOp BETWEEN @date1 AND @date2 AND m.NumCompte <> @numCompte " +
-                    "AND m.NumOperation IN (SELECT NumOperation FROM tMvtComptes WHERE NumCompte = @numCompte) " +
-                    "ORDER BY o.DateOp, m.IdMvtCompte",
-                    new { numCompte, date1, date2 }).ToList();
-            }
+            return Connexion.Lister<CompteModel>(
+                "SELECT m.NumCompte, c.GroupeCompte, c.DesignationCompte, o.DateOp, m.NumOperation AS reference, m.Qte, " +
+                "m.Entree AS Debit, m.Sortie AS Credit FROM tMvtComptes m " +
+                "JOIN tOperations o ON o.NumOperation = m.NumOperation " +
+                "LEFT JOIN tComptes c ON c.NumCompte = m.NumCompte " +
+                "WHERE o.DateOp BETWEEN @date1 AND @date2 AND m.NumCompte <> @numCompte " +
+                "AND m.NumOperation IN (SELECT NumOperation FROM tMvtComptes WHERE NumCompte = @numCompte) " +
+                "ORDER BY o.DateOp, m.IdMvtCompte",
+                new { numCompte, date1, date2 });
         }
     }
 }

@@ -1,7 +1,4 @@
-using Dapper;
-using Microsoft.Data.Sqlite;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Kp_ShopLibrary.tDepots
 {
@@ -9,10 +6,7 @@ namespace Kp_ShopLibrary.tDepots
     {
         public List<DepotModel> listDepot()
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<DepotModel>("SELECT * FROM tDepots ORDER BY CodeDepot").ToList();
-            }
+            return Connexion.Lister<DepotModel>("SELECT * FROM tDepots ORDER BY CodeDepot");
         }
     }
 }

@@ -1,6 +1,3 @@
-using Dapper;
-using Microsoft.Data.Sqlite;
-
 namespace Kp_ShopLibrary.tMvtComptes
 {
     public class MvtCompteDataAccessLayer
@@ -10,21 +7,15 @@ namespace Kp_ShopLibrary.tMvtComptes
         /// </summary>
         public void AjouterMvtCompte(MvtCompteModel mvt)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                connexion.Execute(
-                    "INSERT INTO tMvtComptes (NumOperation, NumCompte, LibeleDeCompte, Details, Qte, Entree, Sortie, CodeLibele, DateOp) " +
-                    "VALUES (@NumOperation, @NumCompte, @LibeleDeCompte, @Details, @Qte, @Entree, @Sortie, @CodeLibele, date('now', 'localtime'))",
-                    mvt);
-            }
+            Connexion.Executer(
+                "INSERT INTO tMvtComptes (NumOperation, NumCompte, LibeleDeCompte, Details, Qte, Entree, Sortie, CodeLibele, DateOp) " +
+                "VALUES (@NumOperation, @NumCompte, @LibeleDeCompte, @Details, @Qte, @Entree, @Sortie, @CodeLibele, date('now', 'localtime'))",
+                mvt);
         }
 
         public void SupprimerMvtCompteDeOparation(string numOperation)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                connexion.Execute("DELETE FROM tMvtComptes WHERE NumOperation = @numOperation", new { numOperation });
-            }
+            Connexion.Executer("DELETE FROM tMvtComptes WHERE NumOperation = @numOperation", new { numOperation });
         }
     }
 }

@@ -1,7 +1,4 @@
-using Dapper;
-using Microsoft.Data.Sqlite;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Kp_ShopLibrary.tMvtStocks
 {
@@ -14,17 +11,14 @@ namespace Kp_ShopLibrary.tMvtStocks
         /// </summary>
         public List<MvtStockModel> lilsteFicheDeStovk(string codeArticle, string codeDepot, string date1, string date2)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<MvtStockModel>(
-                    "SELECT m.*, s.DesegnationArticle AS DesignationArticle, t.Enstock, t.Solde FROM tMvtStocks m " +
-                    "LEFT JOIN tStocks s ON s.CodeArticle = m.CodeArticle, " +
-                    "(SELECT TOTAL(QteEntree) - TOTAL(QteSortie) AS Enstock, TOTAL(Entree) - TOTAL(Sortie) AS Solde FROM tMvtStocks " +
-                    "WHERE CodeArticle = @codeArticle AND CodeDepot = @codeDepot AND DateOp <= @date2) t " +
-                    "WHERE m.CodeArticle = @codeArticle AND m.CodeDepot = @codeDepot AND m.DateOp BETWEEN @date1 AND @date2 " +
-                    "ORDER BY m.DateOp, m.IdMvtStock",
-                    new { codeArticle, codeDepot, date1, date2 }).ToList();
-            }
+            return Connexion.Lister<MvtStockModel>(
+                "SELECT m.*, s.DesegnationArticle AS DesignationArticle, t.Enstock, t.Solde FROM tMvtStocks m " +
+                "LEFT JOIN tStocks s ON s.CodeArticle = m.CodeArticle, " +
+                "(SELECT TOTAL(QteEntree) - TOTAL(QteSortie) AS Enstock, TOTAL(Entree) - TOTAL(Sortie) AS Solde FROM tMvtStocks " +
+                "WHERE CodeArticle = @codeArticle AND CodeDepot = @codeDepot AND DateOp <= @date2) t " +
+                "WHERE m.CodeArticle = @codeArticle AND m.CodeDepot = @codeDepot AND m.DateOp BETWEEN @date1 AND @date2 " +
+                "ORDER BY m.DateOp, m.IdMvtStock",
+                new { codeArticle, codeDepot, date1, date2 });
         }
     }
 }

@@ -1,7 +1,4 @@
-using Dapper;
-using Microsoft.Data.Sqlite;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Kp_ShopLibrary.tOperations
 {
@@ -12,23 +9,17 @@ namespace Kp_ShopLibrary.tOperations
         /// </summary>
         public string AjouterOperation(OperationModel operation)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.ExecuteScalar<long>(
-                    "INSERT INTO tOperations (Libelle, NomUt, CodeEtatdeBesoin, DateOp) VALUES (@Libelle, @NomUt, @CodeEtatdeBesoin, date('now', 'localtime')); " +
-                    "SELECT last_insert_rowid()",
-                    operation).ToString();
-            }
+            return Connexion.Valeur<long>(
+                "INSERT INTO tOperations (Libelle, NomUt, CodeEtatdeBesoin, DateOp) VALUES (@Libelle, @NomUt, @CodeEtatdeBesoin, date('now', 'localtime')); " +
+                "SELECT last_insert_rowid()",
+                operation).ToString();
         }
 
         public List<OperationModel> listOperations(string date1, string date2)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<OperationModel>(
-                    "SELECT * FROM tOperations WHERE DateOp BETWEEN @date1 AND @date2 ORDER BY NumOperation",
-                    new { date1, date2 }).ToList();
-            }
+            return Connexion.Lister<OperationModel>(
+                "SELECT * FROM tOperations WHERE DateOp BETWEEN @date1 AND @date2 ORDER BY NumOperation",
+                new { date1, date2 });
         }
 
         /// <summary>
@@ -37,22 +28,16 @@ namespace Kp_ShopLibrary.tOperations
         /// </summary>
         public List<OperationModel> listOperationsTotal(string date1, string date2)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<OperationModel>(
-                    "SELECT o.NumOperation, TOTAL(m.Sortie) AS Sortie, TOTAL(m.SommeVente) AS SommeVente FROM tOperations o " +
-                    "JOIN tMvtStocks m ON m.NumOperation = o.NumOperation WHERE o.DateOp BETWEEN @date1 AND @date2 " +
-                    "GROUP BY o.NumOperation ORDER BY o.NumOperation",
-                    new { date1, date2 }).ToList();
-            }
+            return Connexion.Lister<OperationModel>(
+                "SELECT o.NumOperation, TOTAL(m.Sortie) AS Sortie, TOTAL(m.SommeVente) AS SommeVente FROM tOperations o " +
+                "JOIN tMvtStocks m ON m.NumOperation = o.NumOperation WHERE o.DateOp BETWEEN @date1 AND @date2 " +
+                "GROUP BY o.NumOperation ORDER BY o.NumOperation",
+                new { date1, date2 });
         }
 
         public void SupprimerOperation(string numOperation)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                connexion.Execute("DELETE FROM tOperations WHERE NumOperation = @numOperation", new { numOperation });
-            }
+            Connexion.Executer("DELETE FROM tOperations WHERE NumOperation = @numOperation", new { numOperation });
         }
     }
 }

@@ -1,7 +1,4 @@
-using Dapper;
-using Microsoft.Data.Sqlite;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Kp_ShopLibrary.tStocks
 {
@@ -9,18 +6,12 @@ namespace Kp_ShopLibrary.tStocks
     {
         public List<StockModel> listeStock()
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<StockModel>("SELECT * FROM tStocks ORDER BY IdArticle").ToList();
-            }
+            return Connexion.Lister<StockModel>("SELECT * FROM tStocks ORDER BY IdArticle");
         }
 
         public List<StockModel> listStockVente()
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<StockModel>("SELECT * FROM tStocks ORDER BY DesegnationArticle").ToList();
-            }
+            return Connexion.Lister<StockModel>("SELECT * FROM tStocks ORDER BY DesegnationArticle");
         }
 
         /// <summary>
@@ -28,11 +19,8 @@ namespace Kp_ShopLibrary.tStocks
         /// </summary>
         public StockModel SearChCodeBar(string codeBar)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.QueryFirstOrDefault<StockModel>(
-                    "SELECT * FROM tStocks WHERE BarCode = @codeBar", new { codeBar }) ?? new StockModel();
-            }
+            return Connexion.Lire<StockModel>(
+                "SELECT * FROM tStocks WHERE BarCode = @codeBar", new { codeBar });
         }
 
         /// <summary>
@@ -40,16 +28,13 @@ namespace Kp_ShopLibrary.tStocks
         /// </summary>
         public void AjouterArticle(StockModel article)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                connexion.Execute(
-                    "INSERT INTO tStocks (DesegnationArticle, CategorieArticle, PrixAchat, PrixVente, QteEnDet, Compte, Solde, " +
-                    "CodeDepartement, CreeerPar, UniteEngro, UiniteEnDetaille, Critique, Enstock, indicateur, BarCode) " +
-                    "VALUES (@DesegnationArticle, @CategorieArticle, @PrixAchat, @PrixVente, @QteEnDet, @Compte, @Solde, " +
-                    "@CodeDepartement, @CreeerPar, @UniteEngro, @UiniteEnDetaille, @Critique, @Enstock, @indicateur, @BarCode); " +
-                    "UPDATE tStocks SET CodeArticle = 'ART' || IdArticle WHERE IdArticle = last_insert_rowid()",
-                    article);
-            }
+            Connexion.Executer(
+                "INSERT INTO tStocks (DesegnationArticle, CategorieArticle, PrixAchat, PrixVente, QteEnDet, Compte, Solde, " +
+                "CodeDepartement, CreeerPar, UniteEngro, UiniteEnDetaille, Critique, Enstock, indicateur, BarCode) " +
+                "VALUES (@DesegnationArticle, @CategorieArticle, @PrixAchat, @PrixVente, @QteEnDet, @Compte, @Solde, " +
+                "@CodeDepartement, @CreeerPar, @UniteEngro, @UiniteEnDetaille, @Critique, @Enstock, @indicateur, @BarCode); " +
+                "UPDATE tStocks SET CodeArticle = 'ART' || IdArticle WHERE IdArticle = last_insert_rowid()",
+                article);
         }
 
         /// <summary>
@@ -58,24 +43,18 @@ namespace Kp_ShopLibrary.tStocks
         /// </summary>
         public int ModifierArticle(StockModel article)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Execute(
-                    "UPDATE tStocks SET DesegnationArticle = @DesegnationArticle, CategorieArticle = @CategorieArticle, " +
-                    "PrixAchat = @PrixAchat, PrixVente = @PrixVente, QteEnDet = @QteEnDet, Compte = @Compte, Solde = @Solde, " +
-                    "CodeDepartement = @CodeDepartement, CreeerPar = @CreeerPar, UniteEngro = @UniteEngro, " +
-                    "UiniteEnDetaille = @UiniteEnDetaille, Critique = @Critique, Enstock = @Enstock, indicateur = @indicateur " +
-                    "WHERE CodeArticle = @CodeArticle",
-                    article);
-            }
+            return Connexion.Executer(
+                "UPDATE tStocks SET DesegnationArticle = @DesegnationArticle, CategorieArticle = @CategorieArticle, " +
+                "PrixAchat = @PrixAchat, PrixVente = @PrixVente, QteEnDet = @QteEnDet, Compte = @Compte, Solde = @Solde, " +
+                "CodeDepartement = @CodeDepartement, CreeerPar = @CreeerPar, UniteEngro = @UniteEngro, " +
+                "UiniteEnDetaille = @UiniteEnDetaille, Critique = @Critique, Enstock = @Enstock, indicateur = @indicateur " +
+                "WHERE CodeArticle = @CodeArticle",
+                article);
         }
 
         public void SupprimerArticle(List<StockModel> list)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                connexion.Execute("DELETE FROM tStocks WHERE IdArticle = @IdArticle", list);
-            }
+            Connexion.Executer("DELETE FROM tStocks WHERE IdArticle = @IdArticle", list);
         }
 
         /// <summary>
@@ -83,15 +62,12 @@ namespace Kp_ShopLibrary.tStocks
         /// </summary>
         public List<StockModel> mvtStockParDepot(string codeDepot)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<StockModel>(
-                    "SELECT s.IdArticle, s.CodeArticle, s.DesegnationArticle, s.PrixAchat, s.PrixVente, " +
-                    "TOTAL(m.QteEntree) - TOTAL(m.QteSortie) AS Enstock, TOTAL(m.Entree) - TOTAL(m.Sortie) AS Solde " +
-                    "FROM tMvtStocks m JOIN tStocks s ON s.CodeArticle = m.CodeArticle " +
-                    "WHERE m.CodeDepot = @codeDepot GROUP BY s.CodeArticle ORDER BY s.DesegnationArticle",
-                    new { codeDepot }).ToList();
-            }
+            return Connexion.Lister<StockModel>(
+                "SELECT s.IdArticle, s.CodeArticle, s.DesegnationArticle, s.PrixAchat, s.PrixVente, " +
+                "TOTAL(m.QteEntree) - TOTAL(m.QteSortie) AS Enstock, TOTAL(m.Entree) - TOTAL(m.Sortie) AS Solde " +
+                "FROM tMvtStocks m JOIN tStocks s ON s.CodeArticle = m.CodeArticle " +
+                "WHERE m.CodeDepot = @codeDepot GROUP BY s.CodeArticle ORDER BY s.DesegnationArticle",
+                new { codeDepot });
         }
     }
 }

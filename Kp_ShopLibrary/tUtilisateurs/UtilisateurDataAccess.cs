@@ -1,7 +1,4 @@
-using Dapper;
-using Microsoft.Data.Sqlite;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Kp_ShopLibrary.tUtilisateurs
 {
@@ -12,31 +9,22 @@ namespace Kp_ShopLibrary.tUtilisateurs
         /// </summary>
         public Utilisateur Connect(string nomUtilisateur, string motDePasse)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.QueryFirstOrDefault<Utilisateur>(
-                    "SELECT * FROM tUtilisateurs WHERE NomUtilisateur = @nomUtilisateur AND MotPasseUtilisateur = @motDePasse",
-                    new { nomUtilisateur, motDePasse }) ?? new Utilisateur();
-            }
+            return Connexion.Lire<Utilisateur>(
+                "SELECT * FROM tUtilisateurs WHERE NomUtilisateur = @nomUtilisateur AND MotPasseUtilisateur = @motDePasse",
+                new { nomUtilisateur, motDePasse });
         }
 
         public List<Utilisateur> listeUtilisateur()
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Query<Utilisateur>("SELECT * FROM tUtilisateurs ORDER BY IdUtilisateur").ToList();
-            }
+            return Connexion.Lister<Utilisateur>("SELECT * FROM tUtilisateurs ORDER BY IdUtilisateur");
         }
 
         public void AjouterUtilisateur(Utilisateur utilisateur)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                connexion.Execute(
-                    "INSERT INTO tUtilisateurs (NomUtilisateur, MotPasseUtilisateur, NiveauUtilisateur, ServiceAffe, Compte, DesignationUt, FonctionUt) " +
-                    "VALUES (@NomUtilisateur, @MotPasseUtilisateur, @NiveauUtilisateur, @ServiceAffe, @Compte, @DesignationUt, @FonctionUt)",
-                    utilisateur);
-            }
+            Connexion.Executer(
+                "INSERT INTO tUtilisateurs (NomUtilisateur, MotPasseUtilisateur, NiveauUtilisateur, ServiceAffe, Compte, DesignationUt, FonctionUt) " +
+                "VALUES (@NomUtilisateur, @MotPasseUtilisateur, @NiveauUtilisateur, @ServiceAffe, @Compte, @DesignationUt, @FonctionUt)",
+                utilisateur);
         }
 
         /// <summary>
@@ -44,22 +32,16 @@ namespace Kp_ShopLibrary.tUtilisateurs
         /// </summary>
         public int ModifierUtililisateur(Utilisateur utilisateur)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                return connexion.Execute(
-                    "UPDATE tUtilisateurs SET NomUtilisateur = @NomUtilisateur, MotPasseUtilisateur = @MotPasseUtilisateur, " +
-                    "NiveauUtilisateur = @NiveauUtilisateur, ServiceAffe = @ServiceAffe, Compte = @Compte, " +
-                    "DesignationUt = @DesignationUt, FonctionUt = @FonctionUt WHERE IdUtilisateur = @IdUtilisateur",
-                    utilisateur);
-            }
+            return Connexion.Executer(
+                "UPDATE tUtilisateurs SET NomUtilisateur = @NomUtilisateur, MotPasseUtilisateur = @MotPasseUtilisateur, " +
+                "NiveauUtilisateur = @NiveauUtilisateur, ServiceAffe = @ServiceAffe, Compte = @Compte, " +
+                "DesignationUt = @DesignationUt, FonctionUt = @FonctionUt WHERE IdUtilisateur = @IdUtilisateur",
+                utilisateur);
         }
 
         public void SupprimerUtilisateur(List<Utilisateur> list)
         {
-            using (SqliteConnection connexion = Connexion.Ouvrir())
-            {
-                connexion.Execute("DELETE FROM tUtilisateurs WHERE IdUtilisateur = @IdUtilisateur", list);
-            }
+            Connexion.Executer("DELETE FROM tUtilisateurs WHERE IdUtilisateur = @IdUtilisateur", list);
         }
     }
 }
