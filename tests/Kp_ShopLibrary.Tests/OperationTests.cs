@@ -1,4 +1,5 @@
 using Kp_ShopLibrary.tComptes;
+using Kp_ShopLibrary.tDepots;
 using Kp_ShopLibrary.tMvtComptes;
 using Kp_ShopLibrary.tMvtStocks;
 using Kp_ShopLibrary.tOperations;
@@ -24,6 +25,8 @@ namespace Kp_ShopLibrary.Tests
             string numeroOp = Achat(riz, 10, fournisseur, "Grossiste");
             Assert.Equal(2, mvt.getNouveauMvtStock());
 
+            // DepotView opens on the first depot, then its stock.
+            Assert.Equal("DP1", Assert.Single(new DepotDataAccess().listDepot()).CodeDepot);
             StockModel enDepot = Assert.Single(stock.mvtStockParDepot("DP1"));
             Assert.Equal(riz.CodeArticle, enDepot.CodeArticle);
             Assert.Equal(10, enDepot.Enstock);
