@@ -543,7 +543,7 @@ namespace Kp_Shop.Views
            
             if (txt.Text != "")
             {
-                var btnBarCode = db.SearChCodeBar(txt.Text);
+                var btnBarCode = db.SearChCodeBar(txt.Text.ToString().Trim());
                 PayModel model = new PayModel();
                 // The lookup uses the trimmed text. A result whose BarCode is null means no match,
                 // and nothing is added.

@@ -274,9 +274,8 @@ namespace Kp_Shop.Views
             TextBox textbox = sender as TextBox;
             if (textbox.Text != "")
             {
-                StockModel stockModel = db.SearChCodeBar(textbox.Text);
+                StockModel stockModel = db.SearChCodeBar(textbox.Text.ToString().Trim());
                 PayModel modelArticlePay = new PayModel();
-                // The lookup here trims the text, but the one stored in stockModel does not.
                 if ((db.SearChCodeBar(textbox.Text.ToString().Trim())).BarCode != null)
                 {
                     modelArticlePay.BarCode = stockModel.BarCode;
