@@ -94,8 +94,8 @@ namespace Kp_Shop.Views
 
 
         /// <summary>
-        /// Unlike the user screen, the tick list is not cleared here, so ticked articles stay
-        /// pending after the edit dialog closes.
+        /// As on the user screen, only the first ticked article is edited and the tick list is
+        /// cleared, so no article stays pending after the edit dialog closes.
         /// </summary>
         private void btnModifierArticle(object sender, RoutedEventArgs e)
         {
@@ -106,6 +106,7 @@ namespace Kp_Shop.Views
 
                 // The dialog gets the grid so it can refresh it after saving.
                 ModifierArticle d = new ModifierArticle(deleteList[0], itemsStock);
+                deleteList.Clear();
                 d.ShowDialog();
                
             }
