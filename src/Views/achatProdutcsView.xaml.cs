@@ -427,7 +427,7 @@ namespace Kp_Shop.Views
             itemsPayAchat.Items.Clear();
             affichePay.Clear();
             TotalValue(affichePay);
-            MessageBox.Show("Vente bien éffectuée");
+            MessageBox.Show("Achat bien éffectuée");
 
         }
 
