@@ -108,6 +108,8 @@ namespace Kp_Shop.Views
 
         private void clickDiminuerBtnQteAchat(object sender, RoutedEventArgs e)
         {
+            // Like +, it acts on the row whose button is pressed, which it selects.
+            itemsPayAchat.SelectedItem = (sender as Button).DataContext;
             // The quantity stops at zero. A row at 0 stays in the list and is recorded with zero
             // quantity and zero amount.
             if (affichePay[itemsPayAchat.SelectedIndex].Qte >= 1)
@@ -130,6 +132,7 @@ namespace Kp_Shop.Views
 
         private void clickAjouterBtnQteAchat(object sender, RoutedEventArgs e)
         {
+            itemsPayAchat.SelectedItem = (sender as Button).DataContext;
             affichePay[itemsPayAchat.SelectedIndex].Qte += 1;
             affichePay[itemsPayAchat.SelectedIndex].sousTotal = affichePay[itemsPayAchat.SelectedIndex].PrixVente * affichePay[itemsPayAchat.SelectedIndex].Qte;
             affichePay[itemsPayAchat.SelectedIndex].sousTotalAchat = affichePay[itemsPayAchat.SelectedIndex].PrixAchat * affichePay[itemsPayAchat.SelectedIndex].Qte;
@@ -324,6 +327,7 @@ namespace Kp_Shop.Views
         {
 
             affichePay.Clear();
+            deleteList.Clear();
             itemsPayAchat.Items.Clear();
             TotalValue(affichePay);
         }
@@ -423,9 +427,10 @@ namespace Kp_Shop.Views
 
 
             // Emptying the cart means a second click on Valider reports that there is nothing to
-            // validate instead of recording the purchase again.
+            // validate instead of recording the purchase again. Its ticks are forgotten with it.
             itemsPayAchat.Items.Clear();
             affichePay.Clear();
+            deleteList.Clear();
             TotalValue(affichePay);
             MessageBox.Show("Achat bien éffectuée");
 

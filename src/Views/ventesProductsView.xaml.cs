@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -42,8 +43,9 @@ namespace Kp_Shop.Views
         public string itemSelectionQte = "";
         /// <summary>
         /// Tells the keypad where its digits go. -3 means the dollar cash box, -4 means the franc
-        /// cash box, and 0 or more is the row index whose quantity is typed. -1 (after an uncheck)
-        /// and the starting -2 make btnNumOnly do nothing.
+        /// cash box, and 0 or more is the row index whose quantity is typed. -1 (after an uncheck,
+        /// or once that row is deleted, cancelled or paid) and the starting -2 make btnNumOnly do
+        /// nothing.
         /// </summary>
         public int selectIndex = -2;
         string strDate;
@@ -140,6 +142,7 @@ namespace Kp_Shop.Views
             {
                 string numero = Convert.ToString(modelPay.numero);
                 deleteList.Add(modelPay);
+                modelPay.isItemSelected = true;
                 itemSelectionQte = "";
                 selectIndex = itemsPayVente.SelectedIndex;
                 // The row was appended above, so only the earlier entries are scanned. If the same
@@ -306,11 +309,15 @@ namespace Kp_Shop.Views
         }
 
         /// <summary>
-        /// Empties the whole sale and shows zero totals. deleteList is left unchanged.
+        /// Empties the whole sale, forgets the ticked rows and shows zero totals. The keypad no
+        /// longer targets a row.
         /// </summary>
         private void ClickResetVenteArticle(object sender, RoutedEventArgs e)
         {
             affichePay.Clear();
+            deleteList.Clear();
+            if (selectIndex > -1)
+                selectIndex = -1;
             this.itemsPayVente.Items.Clear();
             TotalValue(affichePay);
         }
@@ -337,6 +344,9 @@ namespace Kp_Shop.Views
                 }
                 TotalValue(affichePay);
                 deleteList.Clear();
+                // The ticked row the keypad targeted is gone.
+                if (selectIndex > -1)
+                    selectIndex = -1;
             }
 
             foreach (PayModel item in affichePay)
@@ -344,10 +354,11 @@ namespace Kp_Shop.Views
         }
         /// <summary>
         /// Quantity goes down by one and never below 0. A row at 0 stays in the sale with a zero
-        /// subtotal.
+        /// subtotal. Like +, it acts on the row whose button is pressed, which it selects.
         /// </summary>
         private void clickDiminuerBtnQte(object sender, RoutedEventArgs e)
         {
+            itemsPayVente.SelectedItem = (sender as Button).DataContext;
             if (affichePay[itemsPayVente.SelectedIndex].Qte >= 1)
             {
                 affichePay[itemsPayVente.SelectedIndex].Qte -= 1;
@@ -363,6 +374,7 @@ namespace Kp_Shop.Views
 
         private void clickAjouterBtnQte(object sender, RoutedEventArgs e)
         {
+            itemsPayVente.SelectedItem = (sender as Button).DataContext;
             affichePay[itemsPayVente.SelectedIndex].Qte += 1;
             affichePay[itemsPayVente.SelectedIndex].sousTotal = affichePay[itemsPayVente.SelectedIndex].PrixVente * affichePay[itemsPayVente.SelectedIndex].Qte;
             affichePay[itemsPayVente.SelectedIndex].sousTotalAchat = affichePay[itemsPayVente.SelectedIndex].PrixAchat * affichePay[itemsPayVente.SelectedIndex].Qte;
@@ -401,19 +413,19 @@ namespace Kp_Shop.Views
         {
             selectIndex = -3;
             var regexMontant = new Regex(@"^\d$");
-            var regWithLetter = new Regex(@"^[0-9]+$");
+            var regWithLetter = new Regex(@"^[0-9]+(\.[0-9]+)?$");
             TextBox txtBox = sender as TextBox;
             if (txtBox.Text != "" && txtBox.Text != null)
             {
-                // Only whole numbers above 0 update the difference. Text with a point, such as
-                // "12.5", leaves it as it was.
-                if (regWithLetter.IsMatch(txtBox.Text) && Convert.ToDouble(txtBox.Text) > 0)
+                // Only amounts above 0 update the difference, whole or with the keypad's point such
+                // as "12.5", which is read as a decimal point whatever the culture.
+                if (regWithLetter.IsMatch(txtBox.Text) && Convert.ToDouble(txtBox.Text, CultureInfo.InvariantCulture) > 0)
                 {
                     double total = 0;
                     foreach (var item in affichePay)
                     {
                         total += Convert.ToDouble(item.sousTotal);
-                        txtDifference.Text = "$ " + Convert.ToString(Convert.ToDouble(txtDollarsCash.Text) - (total));
+                        txtDifference.Text = "$ " + Convert.ToString(Convert.ToDouble(txtDollarsCash.Text, CultureInfo.InvariantCulture) - (total));
                     }
                 }
             }
@@ -438,17 +450,17 @@ namespace Kp_Shop.Views
         {
             selectIndex = -4;
             var regexMontant = new Regex(@"^\d$");
-            var regWithLetter = new Regex(@"^[0-9]+$");
+            var regWithLetter = new Regex(@"^[0-9]+(\.[0-9]+)?$");
             TextBox txtBox = sender as TextBox;
             if (txtBox.Text != "")
             {
-                if (regWithLetter.IsMatch(txtBox.Text) && Convert.ToDouble(txtBox.Text) > 0)
+                if (regWithLetter.IsMatch(txtBox.Text) && Convert.ToDouble(txtBox.Text, CultureInfo.InvariantCulture) > 0)
                 {
                     double total = 0;
                     foreach (var item in affichePay)
                     {
                         total += Convert.ToDouble(item.sousTotal);
-                        txtDifference.Text = Convert.ToString(Convert.ToDouble(txtFrancsCash.Text) - (total * 2000)) + " Fc";
+                        txtDifference.Text = Convert.ToString(Convert.ToDouble(txtFrancsCash.Text, CultureInfo.InvariantCulture) - (total * 2000)) + " Fc";
                     }
                 }
             }
@@ -529,7 +541,11 @@ namespace Kp_Shop.Views
                 // Example: pressing 1 then 2 gives Qte 12. "." is ignored for quantities.
                 if (itemSelectionQte == "")
                 {
-                    if (button.Content.ToString() != "c")
+                    if (button.Content.ToString() == ".")
+                    {
+                        return;
+                    }
+                    else if (button.Content.ToString() != "c")
                     {
                         itemSelectionQte = button.Content.ToString();
                         affichePay[selectIndex].Qte = Convert.ToInt32(itemSelectionQte);
@@ -605,7 +621,7 @@ namespace Kp_Shop.Views
         /// <summary>
         /// Records a sale as one operation, then for each row one stock movement (cost in Sortie,
         /// sale amount in Vente, depot "DP1") and one accounting entry. All of them share the
-        /// returned operation number. Afterwards the sale is cleared.
+        /// returned operation number. Afterwards the sale and its ticks are cleared.
         /// </summary>
         private void EffectuerVenter(List<PayModel> listVente)
         {
@@ -652,24 +668,27 @@ namespace Kp_Shop.Views
             System.Windows.MessageBox.Show("Vente bien éffectuée");
             itemsPayVente.Items.Clear();
             affichePay.Clear();
+            deleteList.Clear();
+            if (selectIndex > -1)
+                selectIndex = -1;
             TotalValue(affichePay);
         }
         /// <summary>
-        /// Sets the box from each row in turn, so the last row's flag is what remains.
+        /// Sets the box from the flag of the row it belongs to (its DataContext).
         /// </summary>
         public void update(CheckBox checkBox)
         {
             for (var i = 0; i < affichePay.Count; i++)
             {
+                if (affichePay[i] != checkBox.DataContext)
+                    continue;
                 if (affichePay[i].isItemSelected)
                 {
                     checkBox.IsChecked = true;
-                    System.Windows.MessageBox.Show("J'update the checked to true");
                 }
                 else
                 {
                     checkBox.IsChecked = false;
-                    System.Windows.MessageBox.Show("J'update the checked to false");
                 }
             }
         }
@@ -750,7 +769,7 @@ namespace Kp_Shop.Views
         private void doubleClickCatClient(Object sender, MouseButtonEventArgs e)
         {
             var senderRow = (sender as DataGrid).SelectedIndex;
-            if (categorieClient == 1)
+            if (categorieClient == 1 && senderRow > -1)
             {
                 payModel = affichePay[senderRow];
                 ModifierPrixPourClientSpecial changePrice = new ModifierPrixPourClientSpecial(payModel, itemsPayVente, affichePay, senderRow, this.txtTotalDollars, this.txtTotalFranc);
