@@ -46,9 +46,19 @@ namespace Kp_Shop
 
         private void btnValiderModificationPrixClientSpecial(object sender, RoutedEventArgs e)
         {
+            double prixVente;
+            int qte;
+            // A price or quantity that does not parse is refused before the window closes, so the
+            // edit can be corrected.
+            if (!double.TryParse(txtPrixVente.Text.ToString().StartsWith("$") == true ? txtPrixVente.Text.ToString().Substring(1, txtPrixVente.Text.ToString().Length - 1) : txtPrixVente.Text.ToString(), out prixVente)
+                || !int.TryParse(txtQte.Text.ToString(), out qte))
+            {
+                MessageBox.Show("Prix ou quantité invalide");
+                return;
+            }
             Close();
-            model.PrixVente = Convert.ToDouble(txtPrixVente.Text.ToString().StartsWith("$") == true ? txtPrixVente.Text.ToString().Substring(1, txtPrixVente.Text.ToString().Length - 1) : txtPrixVente.Text.ToString());
-            model.Qte = Convert.ToInt32(txtQte.Text.ToString()); 
+            model.PrixVente = prixVente;
+            model.Qte = qte;
 
             model.sousTotal = model.PrixVente * model.Qte;
             model.sousTotalAchat = model.PrixAchat * model.Qte;
