@@ -73,6 +73,9 @@ namespace Kp_Shop.RapportViews
         }
         private void btnChoixEcartDate(object sender, RoutedEventArgs e)
         {
+            // A cleared picker has no date: the range shown stays as it is.
+            if (DP1.Text == "" || DP2.Text == "")
+                return;
             this.itemsSoldeAdmin.Items.Clear();
           
             // The date range changes only here. Searching reuses these applied dates, not whatever
@@ -115,7 +118,7 @@ namespace Kp_Shop.RapportViews
        
         /// <summary>
         /// The total is shown as "$ " plus the sum of Solde. For example, 12.5 and -2.5 display "$
-        /// 10".
+        /// 10", and a range with no account "$ 0".
         /// </summary>
         private void SetTotaSolde(List<CompteModel> mvt)
         {
@@ -123,8 +126,8 @@ namespace Kp_Shop.RapportViews
             for (var i = 0; i < mvt.Count; i++)
             {
                 ida_solde += Convert.ToDouble(mvt[i].Solde);
-                txtTotalSolde.Text = "$ " + ida_solde.ToString();
             }
+            txtTotalSolde.Text = "$ " + ida_solde.ToString();
         }
     }
 }

@@ -67,14 +67,20 @@ namespace Kp_Shop.RapportViews
             MessageBox.Show("No yet ready");
         }
         /// <summary>
-        /// Setting SelectedIndex to the value it already holds; codeDepot and the grid are not
-        /// reloaded here.
+        /// Setting SelectedIndex to the value it already holds, then codeDepot and the grid follow
+        /// the chosen depot. The range check skips -1 and a depot not yet in list_depot while
+        /// setDepot fills the combo.
         /// </summary>
         private void comboDepotChanged(object sender, SelectionChangedEventArgs e)
         {
             var selection = sender as ComboBox;
             comboDepot.SelectedIndex = selection.SelectedIndex;
             var id = selection.SelectedIndex;
+            if (id < list_depot.Count && id > -1)
+            {
+                codeDepot = list_depot[id].CodeDepot;
+                setVenteParDepot(codeDepot);
+            }
         }
 
         /// <summary>
@@ -114,12 +120,14 @@ namespace Kp_Shop.RapportViews
 
         private void doubleClickVoirFicheDeStock(object sender, MouseButtonEventArgs e)
         {
-            // SelectedIndex is -1 when no row is selected, and list_stokParDepot[-1] then throws.
+            // SelectedIndex is -1 when no row is selected, and then no card opens.
             var box = sender as DataGrid;
             var id = box.SelectedIndex;
+            if (id < 0)
+                return;
             var codeArticle = list_stokParDepot[id].CodeArticle;
-            // The card always opens for depot "DP1", whatever depot the combo shows.
-            var codeDepot = "DP1";
+            // The card opens for the depot the combo shows.
+            var codeDepot = this.codeDepot;
             new StockView(codeArticle,codeDepot).ShowDialog();
         }
     }

@@ -75,9 +75,11 @@ namespace Kp_Shop.RapportViews
         }
         private void btnChoixEcartDate(object sender, RoutedEventArgs e)
         {
+            // A cleared picker has no date: the range shown stays as it is.
+            if (DP1.Text == "" || DP2.Text == "")
+                return;
             itemsSoldeFournisseur.Items.Clear();
-            // DP1 and DP2 are parsed from their text, so an empty picker makes Convert.ToDateTime
-            // throw.
+            // DP1 and DP2 are parsed from their text.
             date_debut = Convert.ToDateTime(DP1.Text).ToString("yyyy-MM-dd");
             date_fin = Convert.ToDateTime(DP2.Text).ToString("yyyy-MM-dd");
             ShowSoldeFournisseur(groupeCompte, date_debut, date_fin);

@@ -38,6 +38,9 @@ namespace Kp_Shop.RapportViews
         
         private void btnChoixEcartDate(object sender, RoutedEventArgs e)
         {
+            // A cleared picker has no date: the range shown stays as it is.
+            if (DP1.Text == "" || DP2.Text == "")
+                return;
             itemsLivreDeCaisse.Items.Clear();
             date_debut = Convert.ToDateTime(DP1.Text).ToString("yyyy-MM-dd");
             date_fin = Convert.ToDateTime(DP2.Text).ToString("yyyy-MM-dd");

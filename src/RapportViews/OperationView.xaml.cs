@@ -94,6 +94,9 @@ namespace Kp_Shop.RapportViews
 
         private void btnChoixEcartDate(object sender, RoutedEventArgs e)
         {
+            // A cleared picker has no date: the range shown stays as it is.
+            if (DP1.Text == "" || DP2.Text == "")
+                return;
             itemsRapport.Items.Clear();
             custom_listOp.Clear();
             rechercheCustomList.Clear();
@@ -123,7 +126,9 @@ namespace Kp_Shop.RapportViews
         {
             var id = itemsRapport.SelectedIndex;
             
-            // Throws if no operation row is selected, as id is then -1.
+            // Does nothing if no operation row is selected, as id is then -1.
+            if (id < 0)
+                return;
             numOperation = custom_listOp[id].NumOperation;
 
             ShowMvtStock(numOperation);

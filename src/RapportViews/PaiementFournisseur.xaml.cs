@@ -41,6 +41,13 @@ namespace Kp_Shop.RapportViews
         }
         private void EffectuerPaiement()
         {
+            // An amount that does not parse writes nothing, not even the operation.
+            double montantTape;
+            if (!double.TryParse(textMontantPayer.Text, out montantTape))
+            {
+                MessageBox.Show("Montant invalide");
+                return;
+            }
             OperationModel model=new OperationModel();
             model.Libelle = detail;
 
@@ -56,7 +63,7 @@ namespace Kp_Shop.RapportViews
                 mvtCompteModel.NumOperation= numOperation;
                 mvtCompteModel.Qte = Qte;
                 mvtCompteModel.Entree = montantPayer;
-                mvtCompteModel.Sortie =montantPayer- (Convert.ToDouble(textMontantPayer.Text));
+                mvtCompteModel.Sortie =montantPayer- montantTape;
                 mvtCompteModel.LibeleDeCompte=designationCompte;
                 mvtCompteModel.NumCompte = numCompteFournisseur;
                 mvtCompteModel.Details = detail;
@@ -68,7 +75,7 @@ namespace Kp_Shop.RapportViews
                 mvtCompteModel1.Qte = Qte;
                 mvtCompteModel1.Entree = 0;
                 // The cash side records exactly the typed amount as an outflow.
-                mvtCompteModel1.Sortie = (Convert.ToDouble(textMontantPayer.Text));
+                mvtCompteModel1.Sortie = montantTape;
                 mvtCompteModel1.LibeleDeCompte = "BUNIA PRINCIPALE";
                 mvtCompteModel1.NumCompte = numComptePrincipale;
                 mvtCompteModel1.Details = detail;

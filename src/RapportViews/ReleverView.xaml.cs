@@ -41,6 +41,9 @@ namespace Kp_Shop.RapportViews
 
         private void btnChoixEcartDate(object sender, RoutedEventArgs e)
         {
+            // A cleared picker has no date: the range shown stays as it is.
+            if (this.DP1.Text == "" || this.DP2.Text == "")
+                return;
             this.itemsReleverDeCompte.Items.Clear();
             // Picker text is normalised to "yyyy-MM-dd", the form the data layer receives.
             this.date_debut = Convert.ToDateTime(this.DP1.Text).ToString("yyyy-MM-dd");
@@ -94,6 +97,9 @@ namespace Kp_Shop.RapportViews
 
         private void doubleReleverDeCompte(object sender, MouseButtonEventArgs e)
         {
+            // A double click on the header or an empty area selects no row.
+            if (this.itemsReleverDeCompte.SelectedIndex < 0)
+                return;
             string designationCompte = listSolde[this.itemsReleverDeCompte.SelectedIndex].DesignationCompte;
             int Qte = listSolde[this.itemsReleverDeCompte.SelectedIndex].Qte;
             double montantPayer= listSolde[this.itemsReleverDeCompte.SelectedIndex].Credit;
@@ -101,7 +107,7 @@ namespace Kp_Shop.RapportViews
             string reference = listSolde[this.itemsReleverDeCompte.SelectedIndex].reference;
             //si le compte selectionné est le compte de dettes envers les fournissseurs, si le montant par le client est superieur ou egal a zero,
             //s pour cela on ouvre la page de paiement
-            if (listSolde[this.itemsReleverDeCompte.SelectedIndex].GroupeCompte == 451 && Convert.ToDouble(listSolde[this.itemsReleverDeCompte.SelectedIndex].Credit) <= montantPayer)
+            if (listSolde[this.itemsReleverDeCompte.SelectedIndex].GroupeCompte == 451 && Convert.ToDouble(listSolde[this.itemsReleverDeCompte.SelectedIndex].Credit) >= 0)
             {
                 // Passes this statement's account number rather than the row's, with the row's
                 // Credit as the amount due.

@@ -40,7 +40,7 @@ namespace Kp_Shop.RapportViews
             // Grid items and listMvtStockParArticle are rebuilt together so their indexes match.
             itemsMvtStockParArticle.Items.Clear();
             listMvtStockParArticle.Clear();
-            List<Kp_ShopLibrary.tMvtStocks.MvtStockModel> listMvtStock = dbMvt.lilsteFicheDeStovk(CodeArticle, "DP1", date1, date2);
+            List<Kp_ShopLibrary.tMvtStocks.MvtStockModel> listMvtStock = dbMvt.lilsteFicheDeStovk(CodeArticle, codeDepot, date1, date2);
             foreach (Kp_ShopLibrary.tMvtStocks.MvtStockModel mvtStock in listMvtStock)
             {
                 itemsMvtStockParArticle.Items.Add(mvtStock);
@@ -62,10 +62,13 @@ namespace Kp_Shop.RapportViews
         }
         private void btnChoixEcartDate(object sender, RoutedEventArgs e)
         {
+            // A cleared picker has no date: the range shown stays as it is.
+            if (this.DP1.Text == "" || this.DP2.Text == "")
+                return;
             this.itemsMvtStockParArticle.Items.Clear();
             this.date_debut = Convert.ToDateTime(this.DP1.Text).ToString("yyyy-MM-dd");
             this.date_fin = Convert.ToDateTime(this.DP2.Text).ToString("yyyy-MM-dd");
-            this.ShowMvtStockParArticle(this.codeArticle, "DP1", this.date_debut, this.date_fin);
+            this.ShowMvtStockParArticle(this.codeArticle, this.codeDepot, this.date_debut, this.date_fin);
         }
 
         private void printBtnClick(object sender, RoutedEventArgs e)
@@ -81,7 +84,7 @@ namespace Kp_Shop.RapportViews
         {
             TextBox textbox = sender as TextBox;
 
-            List<MvtStockModel> listToTriger = dbMvt.lilsteFicheDeStovk(this.codeArticle,"DP1", date_debut,date_fin);
+            List<MvtStockModel> listToTriger = dbMvt.lilsteFicheDeStovk(this.codeArticle,this.codeDepot, date_debut,date_fin);
             if (textbox.Text != "" )
             {
                 itemsMvtStockParArticle.Items.Clear();

@@ -69,6 +69,9 @@ namespace Kp_Shop.RapportViews
 
         private void btnChoixEcartDate(object sender, RoutedEventArgs e)
         {
+            // A cleared picker has no date: the range shown stays as it is.
+            if (this.DP1.Text == "" || this.DP2.Text == "")
+                return;
             this.itemsSoldeVendeur.Items.Clear();
             this.date_debut = Convert.ToDateTime(this.DP1.Text).ToString("yyyy-MM-dd");
             this.date_fin = Convert.ToDateTime(this.DP2.Text).ToString("yyyy-MM-dd");
@@ -107,8 +110,7 @@ namespace Kp_Shop.RapportViews
             }
         }
         /// <summary>
-        /// Sums every balance, so 100 and -40 give "$ 60". An empty list leaves the label
-        /// unchanged.
+        /// Sums every balance, so 100 and -40 give "$ 60", and an empty list "$ 0".
         /// </summary>
         private void SetTotaSolde(List<CompteModel> mvt)
         {
@@ -116,8 +118,8 @@ namespace Kp_Shop.RapportViews
             for (int i = 0; i < mvt.Count; i++)
             {
                 solde += Convert.ToDouble(mvt[i].Solde);
-                txtTotalSolde.Text = "$ " + (solde).ToString();
             }
+            txtTotalSolde.Text = "$ " + (solde).ToString();
         }
     }
 }
