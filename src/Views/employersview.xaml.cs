@@ -124,13 +124,11 @@ namespace Kp_Shop.Views
 
 
         /// <summary>
-        /// Reads the grid's SelectedItem, not the row that owns the checkbox, so the row must
-        /// already be selected when the box is ticked.
+        /// Reads the user of the row that owns the checkbox, selected or not.
         /// </summary>
         private void McCheckBox_checked(object sender, RoutedEventArgs e)
         {
-            //DataGird rowselected
-            var element = itemsUsers.SelectedItem as Utilisateur;
+            var element = (sender as CheckBox).DataContext as Utilisateur;
             string itemName = Convert.ToString(element.IdUtilisateur);
             deleteList.Add(element);
             // Only NumCompte is filled; the entry just records which account goes with the ticked
@@ -145,12 +143,11 @@ namespace Kp_Shop.Views
 
         private void McCheckBox_Unchecked(object sender, RoutedEventArgs e)
         {
-            //DataGird rowselected
-            var element = itemsUsers.SelectedItem as Utilisateur;
+            // The row that owns the box, selected or not.
+            var element = (sender as CheckBox).DataContext as Utilisateur;
             string itemName = Convert.ToString(element.IdUtilisateur);
-            // RemoveAt inside the forward loop shifts later entries, so a duplicate right after a
-            // match is skipped.
-            for (int i = 0; i < deleteList.Count; i++)
+            // Walking backwards, every entry of the user goes, even one ticked twice.
+            for (int i = deleteList.Count - 1; i >= 0; i--)
             {
                 if (Convert.ToInt32(deleteList[i].IdUtilisateur) == Convert.ToInt32(itemName))
                 {
@@ -169,9 +166,9 @@ namespace Kp_Shop.Views
             if (deleteList.Count != 0)
             {
                 db.SupprimerUtilisateur(deleteList);
-                // Only deleteList is cleared; deleteListComptes keeps its entries, so the two
-                // lists are no longer aligned afterwards.
+                // Both lists are cleared, so they stay aligned.
                 deleteList.Clear();
+                deleteListComptes.Clear();
                 ShowUtilisateurs();
             }
         }
@@ -181,10 +178,11 @@ namespace Kp_Shop.Views
         {
             if (deleteList.Count != 0)
             {
-                // Only the first ticked user is edited, and all ticks are forgotten even though
-                // the grid checkboxes stay checked.
+                // Only the first ticked user is edited, and all ticks are forgotten, in both lists,
+                // even though the grid checkboxes stay checked.
                 Utilisateur u = deleteList[0];
                 deleteList.Clear();
+                deleteListComptes.Clear();
 
                 ModifierUtilisateur m = new ModifierUtilisateur(u, itemsUsers);
                 m.ShowDialog();

@@ -43,20 +43,25 @@ namespace Kp_Shop.Views
 
 
         /// <summary>
-        /// Convert throws FormatException on empty or non-numeric prices before anything is saved.
-        /// The rest of the fields get fixed starting values, with zero stock and no account.
+        /// Empty or non-numeric prices are refused before anything is saved. The rest of the
+        /// fields get fixed starting values, with zero stock and no account.
         /// </summary>
         private void btnEnregisterArticle(object sender, RoutedEventArgs e)
         {
-           
+            double prixAchat, prixVente;
+            if (!double.TryParse(txtBoxPrixAchat.Text, out prixAchat) || !double.TryParse(txtBoxPrixVente.Text, out prixVente))
+            {
+                MessageBox.Show("Prix invalide");
+                return;
+            }
             StockModel stock = new StockModel(); 
 
            
             // The category combo holds only "1" to "3", so this conversion cannot fail.
             stock.CategorieArticle = Convert.ToInt32(cmbxCategorieArticle.SelectionBoxItem.ToString());
             stock.DesegnationArticle = txtBoxArticle.Text;
-            stock.PrixAchat = Convert.ToDouble(txtBoxPrixAchat.Text);
-            stock.PrixVente = Convert.ToDouble(txtBoxPrixVente.Text);
+            stock.PrixAchat = prixAchat;
+            stock.PrixVente = prixVente;
             stock.QteEnDet = 0.00; 
             stock.Compte = 0;
             stock.Solde = 0.00;
@@ -129,20 +134,19 @@ namespace Kp_Shop.Views
 
 
         /// <summary>
-        /// Uses the grid's SelectedItem, so the row must be selected when the box is unticked.
+        /// Uses the article of the row that owns the box, selected or not.
         /// </summary>
         private void McCheckBox_UncheckedArticle(object sender, RoutedEventArgs e)
         {
-            //DataGird rowselected
-            var element = itemsStock.SelectedItem as StockModel;
+            var element = (sender as CheckBox).DataContext as StockModel;
             string itemName = Convert.ToString(element.IdArticle);
-            for (int i = 0; i < deleteList.Count; i++)
+            for (int i = deleteList.Count - 1; i >= 0; i--)
             {
                 if (Convert.ToInt32(deleteList[i].IdArticle) == Convert.ToInt32(itemName))
                 {
                     int ii = deleteList.IndexOf(deleteList[i]);
 
-                    // Removing while moving forward skips the entry that slides into index i.
+                    // Walking backwards, every entry of the article goes, even one ticked twice.
                     deleteList.RemoveAt(ii);
                 }
             }
@@ -154,8 +158,8 @@ namespace Kp_Shop.Views
         /// </summary>
         private void McCheckBox_checkedArticle(object sender, RoutedEventArgs e)
         {
-            //DataGird rowselected
-            var element = itemsStock.SelectedItem as StockModel;
+            // The row that owns the box, selected or not.
+            var element = (sender as CheckBox).DataContext as StockModel;
             string itemName = Convert.ToString(element.IdArticle);
             deleteList.Add(element);
            

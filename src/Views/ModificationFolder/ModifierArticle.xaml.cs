@@ -37,11 +37,18 @@ namespace Kp_Shop.Views.ModificationFolder
         private void btnEnregisterArticlerModification(object sender, RoutedEventArgs e)
         {
             // The category comes from the combo box's displayed text and must parse as an integer,
-            // or Convert throws FormatException. Both prices are parsed with the current culture.
+            // or Convert throws FormatException. Both prices are parsed with the current culture,
+            // and empty or non-numeric prices are refused before anything is saved.
+            double prixAchat, prixVente;
+            if (!double.TryParse(this.txtBoxPrixAchatModification.Text, out prixAchat) || !double.TryParse(this.txtBoxPrixVenteModification.Text, out prixVente))
+            {
+                MessageBox.Show("Prix invalide");
+                return;
+            }
             stock.CategorieArticle = Convert.ToInt32(this.cmbxCategorieArticleModification.SelectionBoxItem.ToString());
             stock.DesegnationArticle = this.txtBoxArticleModification.Text;
-            stock.PrixAchat = Convert.ToDouble(this.txtBoxPrixAchatModification.Text);
-            stock.PrixVente = Convert.ToDouble(this.txtBoxPrixVenteModification.Text);
+            stock.PrixAchat = prixAchat;
+            stock.PrixVente = prixVente;
             // Fields not shown in this window are always sent with these fixed values.
             stock.QteEnDet = 0.0d;
             stock.Compte = 0;
