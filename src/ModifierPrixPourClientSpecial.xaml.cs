@@ -83,7 +83,7 @@ namespace Kp_Shop
             }
             foreach (PayModel item in list)
             {
-                total += Convert.ToDouble(item.sousTotal);
+                total += item.sousTotal;
 
                 txtTotalDollar.Text = "$ " + Convert.ToString(total);
                 txtTotalFranc.Text = Convert.ToString((total * 2000)) + " Fc";

@@ -55,9 +55,9 @@ namespace Kp_Shop.RapportViews
             // values.
             if (mvt.Count >=1)
             {
-                (this.txtTotalEnstock.Text) =mvt[0].Enstock.ToString() ?? "";
+                this.txtTotalEnstock.Text =mvt[0].Enstock.ToString() ?? "";
 
-                (this.txtTotalSolde.Text) = "$ "+mvt[0].Solde.ToString();
+                this.txtTotalSolde.Text = "$ "+mvt[0].Solde.ToString();
             }
         }
         private void btnChoixEcartDate(object sender, RoutedEventArgs e)

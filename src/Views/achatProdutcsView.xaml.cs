@@ -163,7 +163,7 @@ namespace Kp_Shop.Views
 
             foreach (var item in list)
             {
-                total = total + Convert.ToDouble(item.sousTotalAchat);
+                total = total + item.sousTotalAchat;
                 txtTotalDollars.Text = "$ " + Convert.ToString(total);
                 txtTotalFranc.Text = Convert.ToString(total * 2000) + " Fc";
             }
@@ -281,7 +281,7 @@ namespace Kp_Shop.Views
                         // The change due is computed from sousTotalAchat, the purchase subtotal,
                         // minus the amount paid. With a total of 30 and 20 paid, it shows $ 10 and
                         // 20000 Fc.
-                        total = total + Convert.ToDouble(item.sousTotalAchat);
+                        total = total + item.sousTotalAchat;
                         txtResteDollars.Text = "$ " + Convert.ToString(total - Convert.ToDouble(txt.Text));
                         txtResteFrancs.Text = Convert.ToString(total * 2000 - (Convert.ToDouble(txt.Text) * 2000)) + " Fc ";
                     }

@@ -399,7 +399,7 @@ namespace Kp_Shop.Views
             }
             foreach (var item in list)
             {
-                total += Convert.ToDouble(item.sousTotal);
+                total += item.sousTotal;
                 txtTotalDollars.Text = "$ " + Convert.ToString(total);
                 txtTotalFranc.Text = Convert.ToString(total * 2000) + " Fc";
             }
@@ -424,7 +424,7 @@ namespace Kp_Shop.Views
                     double total = 0;
                     foreach (var item in affichePay)
                     {
-                        total += Convert.ToDouble(item.sousTotal);
+                        total += item.sousTotal;
                         txtDifference.Text = "$ " + Convert.ToString(Convert.ToDouble(txtDollarsCash.Text, CultureInfo.InvariantCulture) - (total));
                     }
                 }
@@ -459,7 +459,7 @@ namespace Kp_Shop.Views
                     double total = 0;
                     foreach (var item in affichePay)
                     {
-                        total += Convert.ToDouble(item.sousTotal);
+                        total += item.sousTotal;
                         txtDifference.Text = Convert.ToString(Convert.ToDouble(txtFrancsCash.Text, CultureInfo.InvariantCulture) - (total * 2000)) + " Fc";
                     }
                 }
@@ -643,7 +643,7 @@ namespace Kp_Shop.Views
                 modelMvt.QteEntree = 0;
                 modelMvt.Sortie = item.sousTotalAchat;
                 modelMvt.Entree = 0;
-                modelMvt.QteSortieVente = (double)item.Qte;
+                modelMvt.QteSortieVente = item.Qte;
                 modelMvt.QteEntreeAchat = 0;
                 modelMvt.SommeVente = item.sousTotal;
                 modelMvt.SommeAchat = 0;
@@ -660,7 +660,7 @@ namespace Kp_Shop.Views
                 opmode.NumCompteCreditSortie = Convert.ToString(model.NumeroCompteCredit);
                 opmode.DesignationCompteCreditSortie = model.DesignationCompteCreditSortie;
                 opmode.DesignationCompteDebitEntree = model.DesignationCompteDebitEntree;
-                opmode.Qte = (double)item.Qte;
+                opmode.Qte = item.Qte;
                 opmode.Libelle = model.Libelle + " de " + item.designation;
                 opmode.NumOperation = noOperation;
                 compta.NouveauMvtCompte(opmode);
