@@ -127,8 +127,7 @@ namespace Kp_Shop.RapportViews
                 return;
             var codeArticle = list_stokParDepot[id].CodeArticle;
             // The card opens for the depot the combo shows.
-            var codeDepot = this.codeDepot;
-            new StockView(codeArticle,codeDepot).ShowDialog();
+            new StockView(codeArticle,this.codeDepot).ShowDialog();
         }
     }
 }

@@ -441,13 +441,9 @@ namespace Kp_Shop.Views
         {
             var checkBox = sender as CheckBox;
             checkBox.IsChecked = true;
-            PayModel selectedItem = new PayModel();
-
-            selectedItem = itemsPayAchat.SelectedItem as PayModel;
+            PayModel selectedItem = itemsPayAchat.SelectedItem as PayModel;
             if (selectedItem != null)
             {
-                string numero = Convert.ToString(selectedItem.numero);
-
                 deleteList.Add(selectedItem);
                 this.itemSelectionQte = "";
                 this.selectIndex = itemsPayAchat.SelectedIndex;
@@ -458,7 +454,7 @@ namespace Kp_Shop.Views
                 for (var i = 0; i < deleteList.Count - 1; i++)
                 {
 
-                    if (deleteList[i].numero == Convert.ToInt32(numero))
+                    if (deleteList[i].numero == selectedItem.numero)
                     {
                         deleteList[i] = selectedItem;
                         this.affichePay[itemsPayAchat.SelectedIndex].isItemSelected = true;
@@ -475,14 +471,9 @@ namespace Kp_Shop.Views
         {
             var checkBox = sender as CheckBox;
             checkBox.IsChecked = false;
-            PayModel selectedItem = new PayModel();
-
-            selectedItem = itemsPayAchat.SelectedItem as PayModel;
+            PayModel selectedItem = itemsPayAchat.SelectedItem as PayModel;
             if (selectedItem != null)
             {
-                string numero = Convert.ToString(selectedItem.numero);
-
-
                 this.itemSelectionQte = "0";
                 this.selectIndex = -1;
 
@@ -494,7 +485,7 @@ namespace Kp_Shop.Views
 
                     // Matching is by numero rather than by reference, so an entry is found even if
                     // the stored object differs from the current SelectedItem.
-                    if (Convert.ToInt32(deleteList[i].numero) == Convert.ToInt32(numero))
+                    if (deleteList[i].numero == selectedItem.numero)
                     {
                         deleteList.RemoveAt(index);
                         this.affichePay[itemsPayAchat.SelectedIndex].isItemSelected = false;

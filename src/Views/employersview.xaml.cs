@@ -129,7 +129,6 @@ namespace Kp_Shop.Views
         private void McCheckBox_checked(object sender, RoutedEventArgs e)
         {
             var element = (sender as CheckBox).DataContext as Utilisateur;
-            string itemName = Convert.ToString(element.IdUtilisateur);
             deleteList.Add(element);
             // Only NumCompte is filled; the entry just records which account goes with the ticked
             // user.
@@ -145,11 +144,10 @@ namespace Kp_Shop.Views
         {
             // The row that owns the box, selected or not.
             var element = (sender as CheckBox).DataContext as Utilisateur;
-            string itemName = Convert.ToString(element.IdUtilisateur);
             // Walking backwards, every entry of the user goes, even one ticked twice.
             for (int i = deleteList.Count - 1; i >= 0; i--)
             {
-                if (Convert.ToInt32(deleteList[i].IdUtilisateur) == Convert.ToInt32(itemName))
+                if (deleteList[i].IdUtilisateur == element.IdUtilisateur)
                 {
                     int ii = deleteList.IndexOf(deleteList[i]);
 

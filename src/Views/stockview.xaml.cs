@@ -139,10 +139,9 @@ namespace Kp_Shop.Views
         private void McCheckBox_UncheckedArticle(object sender, RoutedEventArgs e)
         {
             var element = (sender as CheckBox).DataContext as StockModel;
-            string itemName = Convert.ToString(element.IdArticle);
             for (int i = deleteList.Count - 1; i >= 0; i--)
             {
-                if (Convert.ToInt32(deleteList[i].IdArticle) == Convert.ToInt32(itemName))
+                if (deleteList[i].IdArticle == element.IdArticle)
                 {
                     int ii = deleteList.IndexOf(deleteList[i]);
 
@@ -160,7 +159,6 @@ namespace Kp_Shop.Views
         {
             // The row that owns the box, selected or not.
             var element = (sender as CheckBox).DataContext as StockModel;
-            string itemName = Convert.ToString(element.IdArticle);
             deleteList.Add(element);
            
 

@@ -136,11 +136,9 @@ namespace Kp_Shop.Views
             CheckBox checkBox = (sender as CheckBox);
             checkBox.IsChecked = true;
 
-            PayModel modelPay = new PayModel();
-            modelPay = itemsPayVente.SelectedItem as PayModel;
+            PayModel modelPay = itemsPayVente.SelectedItem as PayModel;
             if (modelPay != null)
             {
-                string numero = Convert.ToString(modelPay.numero);
                 deleteList.Add(modelPay);
                 modelPay.isItemSelected = true;
                 itemSelectionQte = "";
@@ -150,7 +148,7 @@ namespace Kp_Shop.Views
                 // once.
                 for(var i = 0; i < deleteList.Count - 1; i++)
                 {
-                    if (deleteList[i].numero == (Convert.ToInt32(numero)))
+                    if (deleteList[i].numero == modelPay.numero)
                     {
                         deleteList[i] = modelPay;
                         affichePay[this.itemsPayVente.SelectedIndex].isItemSelected = true;
@@ -170,11 +168,9 @@ namespace Kp_Shop.Views
         {
             CheckBox checkBox = (sender as CheckBox);
             checkBox.IsChecked = false;
-            PayModel modelPay = new PayModel();
-            modelPay = this.itemsPayVente.SelectedItem as PayModel;
+            PayModel modelPay = this.itemsPayVente.SelectedItem as PayModel;
             if (modelPay != null)
             {
-                string numero = Convert.ToString(modelPay.numero);
                 itemSelectionQte = "0";
                 selectIndex = -1;
                 int index;
@@ -182,7 +178,7 @@ namespace Kp_Shop.Views
                 {
                     // Returns i itself, because the element is taken from the list at i.
                     index = deleteList.IndexOf(deleteList[i]);
-                    if (Convert.ToInt32(deleteList[i].numero) == Convert.ToInt32(numero))
+                    if (deleteList[i].numero == modelPay.numero)
                     {
                         deleteList.RemoveAt(index);
                         affichePay[this.itemsPayVente.SelectedIndex].isItemSelected = false;
@@ -412,7 +408,6 @@ namespace Kp_Shop.Views
         private void txtDollarsCashChanged(object sender, TextChangedEventArgs e)
         {
             selectIndex = -3;
-            var regexMontant = new Regex(@"^\d$");
             var regWithLetter = new Regex(@"^[0-9]+(\.[0-9]+)?$");
             TextBox txtBox = sender as TextBox;
             if (txtBox.Text != "" && txtBox.Text != null)
@@ -449,7 +444,6 @@ namespace Kp_Shop.Views
         private void txtFrancsCashChanged(object sender, TextChangedEventArgs e)
         {
             selectIndex = -4;
-            var regexMontant = new Regex(@"^\d$");
             var regWithLetter = new Regex(@"^[0-9]+(\.[0-9]+)?$");
             TextBox txtBox = sender as TextBox;
             if (txtBox.Text != "")
@@ -721,7 +715,6 @@ namespace Kp_Shop.Views
             ComboBox comboBox = sender as ComboBox;
             if (comboBox.SelectedItem != null)
             {
-                string text = comboBox.Text;
                 model = this.getSelectedModePayement();
 
             }
