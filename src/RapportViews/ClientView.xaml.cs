@@ -126,12 +126,12 @@ namespace Kp_Shop.RapportViews
         /// </summary>
         private void SetTotaSolde(List<CompteModel> mvt)
         {
-            double ida_solde = 0;
+            double solde = 0;
             for (var i = 0; i < mvt.Count; i++)
             {
-                ida_solde += Convert.ToDouble(mvt[i].Solde);
+                solde += Convert.ToDouble(mvt[i].Solde);
             }
-            txtTotalSolde.Text = "$ " + ida_solde.ToString();
+            txtTotalSolde.Text = "$ " + solde.ToString();
         }
     }
 }

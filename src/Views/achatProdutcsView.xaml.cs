@@ -539,21 +539,21 @@ namespace Kp_Shop.Views
            
             if (txt.Text != "")
             {
-                var btnBarCode = db.SearChCodeBar(txt.Text.ToString().Trim());
+                var stockModel = db.SearChCodeBar(txt.Text.ToString().Trim());
                 PayModel model = new PayModel();
                 // The lookup uses the trimmed text. A result whose BarCode is null means no match,
                 // and nothing is added.
                 if (db.SearChCodeBar(txt.Text.ToString().Trim()).BarCode != null){
-                    model.BarCode = btnBarCode.BarCode;
-                    model.codeArticle = btnBarCode.CodeArticle;
-                    model.designation = btnBarCode.DesegnationArticle;
+                    model.BarCode = stockModel.BarCode;
+                    model.codeArticle = stockModel.CodeArticle;
+                    model.designation = stockModel.DesegnationArticle;
                     model.isItemSelected = false;
                     model.numero = affichePay.Count + 1;
-                    model.PrixAchat = btnBarCode.PrixAchat;
-                    model.PrixVente = btnBarCode.PrixVente;
+                    model.PrixAchat = stockModel.PrixAchat;
+                    model.PrixVente = stockModel.PrixVente;
                     model.Qte = 1;
-                    model.sousTotal = btnBarCode.PrixVente;
-                    model.sousTotalAchat = btnBarCode.PrixAchat;
+                    model.sousTotal = stockModel.PrixVente;
+                    model.sousTotalAchat = stockModel.PrixAchat;
                     this.affichePay.Add(model);
                     itemsPayAchat.Items.Clear();
                     foreach (var item in affichePay){
@@ -563,7 +563,7 @@ namespace Kp_Shop.Views
                     // Clearing the box fires this handler again with empty text, which returns
                     // without changes and leaves the field ready for the next scan.
                     txtRechercheBarCodeAchat.Text = "";
-                    btnBarCode = null;
+                    stockModel = null;
                     model = null;
                 }
 

@@ -190,13 +190,13 @@ namespace Kp_Shop.Views
 
         private void ClickSelectArticle(object sender, MouseButtonEventArgs e)
         {
-            StockModel modelMvt = itemsListViewAffiche.SelectedItem as StockModel;
-            if (modelMvt != null)
+            StockModel stockModel = itemsListViewAffiche.SelectedItem as StockModel;
+            if (stockModel != null)
             {
-                string designation = modelMvt.DesegnationArticle;
-                Double prixAchat = Convert.ToDouble(modelMvt.PrixAchat);
-                Double prixVente = Convert.ToDouble(modelMvt.PrixVente);
-                string codeArticle = modelMvt.CodeArticle;
+                string designation = stockModel.DesegnationArticle;
+                Double prixAchat = Convert.ToDouble(stockModel.PrixAchat);
+                Double prixVente = Convert.ToDouble(stockModel.PrixVente);
+                string codeArticle = stockModel.CodeArticle;
                 AjouterElementVente(designation, prixAchat, prixVente, codeArticle);
             }
         }
@@ -408,13 +408,13 @@ namespace Kp_Shop.Views
         private void txtDollarsCashChanged(object sender, TextChangedEventArgs e)
         {
             selectIndex = -3;
-            var regWithLetter = new Regex(@"^[0-9]+(\.[0-9]+)?$");
+            var regex = new Regex(@"^[0-9]+(\.[0-9]+)?$");
             TextBox txtBox = sender as TextBox;
             if (txtBox.Text != "" && txtBox.Text != null)
             {
                 // Only amounts above 0 update the difference, whole or with the keypad's point such
                 // as "12.5", which is read as a decimal point whatever the culture.
-                if (regWithLetter.IsMatch(txtBox.Text) && Convert.ToDouble(txtBox.Text, CultureInfo.InvariantCulture) > 0)
+                if (regex.IsMatch(txtBox.Text) && Convert.ToDouble(txtBox.Text, CultureInfo.InvariantCulture) > 0)
                 {
                     double total = 0;
                     foreach (var item in affichePay)
@@ -444,11 +444,11 @@ namespace Kp_Shop.Views
         private void txtFrancsCashChanged(object sender, TextChangedEventArgs e)
         {
             selectIndex = -4;
-            var regWithLetter = new Regex(@"^[0-9]+(\.[0-9]+)?$");
+            var regex = new Regex(@"^[0-9]+(\.[0-9]+)?$");
             TextBox txtBox = sender as TextBox;
             if (txtBox.Text != "")
             {
-                if (regWithLetter.IsMatch(txtBox.Text) && Convert.ToDouble(txtBox.Text, CultureInfo.InvariantCulture) > 0)
+                if (regex.IsMatch(txtBox.Text) && Convert.ToDouble(txtBox.Text, CultureInfo.InvariantCulture) > 0)
                 {
                     double total = 0;
                     foreach (var item in affichePay)
